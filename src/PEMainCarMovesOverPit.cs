@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker effect with no hooks; only its active state and events matter.
+/// </summary>
+public class PEMainCarMovesOverPit : PowerupEffect
+{
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class StopScreenTouch : BTAction
+{
+    public override ActionResult Process()
+    {
+        // Succeeds while the car input reports IsStartCar.
+        return GetComponent<CarInput>().IsStartCar ? ActionResult.Success : ActionResult.Fail;
+    }
+}
