@@ -726,7 +726,6 @@ public interface PoolObjectInitializer
     /// </summary>
     void Deinit();
 }
-public delegate void PowerupEffectEventHandler();
 public delegate void SROptionsPropertyChanged(object sender, string propertyName);
 public static class SocialIds
 {
