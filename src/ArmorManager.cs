@@ -1,0 +1,4 @@
+public class ArmorManager : Singleton<ArmorManager>
+{
+    public int Armor { get; set; }
+}

@@ -1,0 +1,4 @@
+public class HealthManager : Singleton<HealthManager>
+{
+    public int Health { get; set; }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker for the values sent with a spawned object (SpawnParametersExtension).
+/// </summary>
+public interface ISpawnParameter
+{
+}

@@ -1,0 +1,62 @@
+// Stand-in for Unity's UnityEngine.UI (Graphic, Text, Image, Slider, Toggle, Button): plain data, written from the game's callers.
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    /// <summary>
+    /// Something drawn on the canvas; here only its colour.
+    /// </summary>
+    public abstract class Graphic : MonoBehaviour
+    {
+        public Color color = Color.white;
+    }
+
+    public class Text : Graphic
+    {
+        public string text;
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+    }
+
+    /// <summary>
+    /// A slider: value is kept within minValue..maxValue, and a change raises onValueChanged.
+    /// </summary>
+    public class Slider : MonoBehaviour
+    {
+        public float minValue;
+        public float maxValue = 1f;
+        public SliderEvent onValueChanged = new SliderEvent();
+        private float _value;
+
+        public float value
+        {
+            get { return _value; }
+            set
+            {
+                float clamped = Mathf.Clamp(value, minValue, maxValue);
+                if (clamped == _value)
+                {
+                    return;
+                }
+                _value = clamped;
+                onValueChanged.Invoke(clamped);
+            }
+        }
+
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+    }
+
+    public class Toggle : MonoBehaviour
+    {
+        public bool isOn;
+    }
+
+    public class Button : MonoBehaviour
+    {
+    }
+}
