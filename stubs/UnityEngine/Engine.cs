@@ -227,7 +227,7 @@ namespace UnityEngine
             {
                 return;
             }
-            Component[] all = go != null ? go.GetComponentsInChildren<Component>(true) : component != null ? new[] { component } : new Component[0];
+            Component[] all = (object)go != null ? go.GetComponentsInChildren<Component>(true) : (object)component != null ? new[] { component } : new Component[0];
             foreach (Component c in all)
             {
                 Behaviour b = c as Behaviour;
@@ -247,14 +247,14 @@ namespace UnityEngine
             foreach (Component c in all)
             {
                 c._destroyed = true;
-                c.gameObject._destroyed |= go != null;
+                c.gameObject._destroyed |= (object)go != null;
             }
             obj._destroyed = true;
-            if (component != null)
+            if ((object)component != null)
             {
                 component.gameObject._components.Remove(component);
             }
-            else if (go != null && go.transform._parent != null)
+            else if ((object)go != null && (object)go.transform._parent != null)
             {
                 go.transform._parent._children.Remove(go.transform);
             }
