@@ -15,9 +15,9 @@ namespace BehaviourTrees
 public abstract class Node
 {
     /// <summary>
-    /// Null for leaves.
+    /// Empty for leaves; XML without a Children element keeps it so.
     /// </summary>
-    public List<Node> Children;
+    public List<Node> Children = new List<Node>();
 
     /// <summary>
     /// Layout saved with the XML; Organize writes it.
@@ -59,13 +59,9 @@ public abstract class Node
     {
         copy.xmlRect = copyable.xmlRect;
         copy.rect = copyable.rect;
-        if (copyable.Children != null)
+        foreach (Node child in copyable.Children)
         {
-            copy.Children = new List<Node>();
-            foreach (Node child in copyable.Children)
-            {
-                copy.Children.Add(child.Copy());
-            }
+            copy.Children.Add(child.Copy());
         }
     }
 }

@@ -257,6 +257,17 @@ public class BehaviourTreeTests : TestHost
     }
 
     [Fact]
+    public void OrganizeLaysNodesOutInColumnsByDepth()
+    {
+        XmlBehaviorTree tree = Build(TreeXml("BehaviourTreeTests_Organize", Pair("SequenceNode"))).GetComponent<XmlBehaviorTree>();
+        tree.Organize();
+        Node root = tree.Root;
+
+        Assert.Equal(new[] { 20f, 50f, 170f, 50f, 170f, 120f }, new[] { root.rect.x, root.rect.y,
+            root.Children[0].rect.x, root.Children[0].rect.y, root.Children[1].xmlRect.x, root.Children[1].xmlRect.y });
+    }
+
+    [Fact]
     public void ExecutionIntervalKeepsTheLeftoverTime()
     {
         GameObject go = Build(TreeXml("BehaviourTreeTests_Interval", "xsi:type=\"LeafNode\" Action=\"StepA\">"), true);

@@ -134,6 +134,12 @@ public class CarTests : TestHost
         brake.wheels = wheels;
         brake.BrakePower = 5f;
         car.AddComponent<StopForce>().Force = 1f;
+        Skidmark skid = wheels[0].gameObject.AddComponent<Skidmark>();
+        skid.Colider = wheels[0];
+        skid.SkidPref = Engine.Prefab("Skid");
+        BackLight light = car.AddComponent<BackLight>();
+        light.Lamp = Make("Lamp", car).AddComponent<MeshRenderer>();
+        light.EnabledMaterial = new Material(Shader.Find("Lit"));
         IfCollideWith crash = car.AddComponent<IfCollideWith>();
         crash.Tags = new List<string> { SRTags.Enemy };
         crash.Exclude = new List<GameObject>();
@@ -222,8 +228,14 @@ public class CarTests : TestHost
         Assert.True(GameStateEvents.Instance.IsGameStarted);
 
         Press(true);
-        Engine.Step(60);
+        Engine.Step(10);
+        Transform wheel = car.GetComponent<WheelTorque>().Wheels[0].transform;
+        Assert.Equal(0, wheel.GetComponentsInChildren<Transform>().Length - 1);
+        Engine.Step(50);
         Assert.Equal(0f, car.Speed);
+        // Held past SkidTime (0.3 s): a skid mark under the wheel, the brake light on.
+        Assert.Equal("Skid(Clone)", wheel.GetComponentsInChildren<Transform>()[1].name);
+        Assert.Same(car.GetComponent<BackLight>().EnabledMaterial, car.GetComponent<BackLight>().Lamp.sharedMaterial);
         Press(false);
         Engine.Step(120);
         Assert.InRange(car.Speed, 12f, 12.2f);

@@ -236,4 +236,40 @@ public class PowerupTests : TestHost
         Assert.False(turbo);
         Assert.False(flame.activeSelf);
     }
+
+    private static BoxCollider Crossroad(bool mainRoad, float distance, float z)
+    {
+        CrossroadTrigger trigger = Pad("Stoper", z).AddComponent<CrossroadTrigger>();
+        Set(trigger, "_placedOnMainCarRoad", mainRoad);
+        Set(trigger, "_distanceToMainCarToActivate", distance);
+        return trigger.GetComponent<BoxCollider>();
+    }
+
+    [Fact]
+    public void CrossroadTriggersFollowTheirPowerupsWithinTheirDistance()
+    {
+        Powerup crossroads = NewPowerup(1f, typeof(PECarsStopBeforeCrossroad), typeof(PEOncomingCarsDontStopBeforeCrossroad));
+        BoxCollider mainRoad = null, near = null, far = null;
+        Run(10f, () =>
+        {
+            Item(crossroads, 2f);
+            mainRoad = Crossroad(true, 0f, 30f);
+            near = Crossroad(false, 20f, 15f);
+            far = Crossroad(false, 20f, 300f);
+        });
+        Engine.Step(2);
+        Assert.True(mainRoad.enabled);
+        Assert.False(near.enabled);
+
+        Engine.Step(18);
+        Assert.True(Active(crossroads));
+        Assert.False(mainRoad.enabled);
+        Assert.True(near.enabled);
+        Assert.False(far.enabled);
+
+        Engine.Step(60);
+        Assert.False(Active(crossroads));
+        Assert.True(mainRoad.enabled);
+        Assert.False(near.enabled);
+    }
 }
