@@ -27,6 +27,7 @@ public static class Program
     private static int _powerups;
     private static int _crossroads;
     private static float _crossZ = -1f;
+    private static readonly Texture2D CarTexture = new Texture2D(1, 1) { name = "CarPaint" };
 
     public static int Main()
     {
@@ -62,6 +63,7 @@ public static class Program
         GameObject shower = Engine.Prefab("InsuranceCoinShower");
         shower.AddComponent<Autodestruct>().Delay = 2f;
         Engine.RegisterAsset("Effects/InsuranceCoinShower", shower);
+        Engine.RegisterAsset("Environments/CarPaintDay", new Texture2D(1, 1) { name = "CarPaintDay" });
 
         SceneManager.LoadScene("Preloader");
         GameStateEvents.Instance.GameStarted += () => Say("Game started");
@@ -103,12 +105,13 @@ public static class Program
 
         _car = MainCar.Instance.GetComponent<Blackboard>();
         _level = GameObject.Find("Level").GetComponent<Blackboard>();
-        Say("Main: " + MainCar.Instance.name + " at the start");
+        Say("Main: " + MainCar.Instance.name + " at the start, paint " + MainCar.Instance.GetComponentInChildren<MeshRenderer>().sharedMaterial.mainTexture.name);
         MainCar.Instance.GetComponent<CarSteer>().SteeringStarted += () => Say("Lane change from x " + MainCar.Instance.CurrentPosition.x);
         PowerupEffect insurance = PowerupManager.Instance.GetPowerupEffect<PEInsuranceAfterCrash>();
         insurance.Started += () => Say("Power-up " + ++_powerups + ": insurance starts");
         insurance.Ended += () => Say("Power-up: insurance ends");
         Step(60);
+        Say("Tuning panel: " + GameObject.Find("CarSliders").GetComponent<CarSliders>().MaxSpeedText.text);
         Drive();
         Step(120);
 
@@ -266,6 +269,11 @@ public static class Program
         camera.tag = SRTags.MainCamera;
         camera.transform.position = new Vector3(0f, 15f, -8f);
         camera.AddComponent<Camera>().orthographic = true;
+        Make("Environment").AddComponent<EnvironmentManager>().TextureReplaceInfos = new[]
+        {
+            new EnvironmentTextureReplaceInfo { SourceTexture2D = CarTexture, ReplaceTextures = new[]
+                { new EnvironmentTexturePair { Environment = GameEnvironment.Day, TextureResource = "Environments/CarPaintDay" } } }
+        };
         Tree(camera, "Camera");
         camera.AddComponent<CameraMove>().HurryUpCameraSpeed = 1f;
         Add(camera, typeof(CameraOrthographic), typeof(SetOrtoSize), typeof(IfOrientationPortrait), typeof(IfOrientationLandscape), typeof(GhostGrayscalePosteffect));
@@ -276,6 +284,13 @@ public static class Program
         Make("TopKm", ui).AddComponent<Text>();
         Make("Record", ui).tag = SRTags.Record;
         GameObject gameOver = Make("GameOver", ui);
+        CarSliders sliders = Make("CarSliders", ui).AddComponent<CarSliders>();
+        foreach (FieldInfo field in typeof(CarSliders).GetFields())
+        {
+            GameObject part = Make(field.Name, sliders.gameObject);
+            field.SetValue(sliders, field.FieldType == typeof(Text) ? part.AddComponent<Text>() : (object)part.AddComponent<Slider>());
+            (field.GetValue(sliders) as Slider)?.maxValue = 1000f;
+        }
         gameOver.SetActive(false);
         GameObject pause = Make("PauseButton", ui);
         TitleAppear title = Make("TitleAppear", ui).AddComponent<TitleAppear>();
@@ -354,6 +369,8 @@ public static class Program
             Make("WheelL", car, -0.5f).AddComponent<WheelCollider>(), Make("WheelR", car, 0.5f).AddComponent<WheelCollider>()
         };
         car.AddComponent<MainCar>().InsuranceCost = 50;
+        Make("Paint", car).AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard")) { mainTexture = CarTexture };
+        car.AddComponent<EnvironmentTextureSwitch>();
         WheelTorque torque = car.AddComponent<WheelTorque>();
         torque.Wheels = wheels;
         torque.StartPower = 8f;
