@@ -407,18 +407,19 @@ public class GameStateTests : TestHost
         RestartLevel restart = pause.gameObject.AddComponent<RestartLevel>();
         float pitch;
 
+        pause.PauseBtn.onValueChanged.AddListener(on => pause.Togle());
         Engine.Pause(true);
         Assert.False(pause.PauseBtn.isOn);
         GameStateEvents.Instance.OnStartPlay();
+        // Going to the background in a run switches the toggle on, which the scene wires to Togle.
         Engine.Pause(true);
-        Assert.True(pause.PauseBtn.isOn);
-
-        pause.Togle();
         Engine.Step();
+        Assert.True(pause.PauseBtn.isOn);
         Assert.Equal(0f, Time.timeScale);
         Assert.True(pause.PauseUI.activeSelf);
         Assert.True(mixer.GetFloat("SPitch", out pitch) && pitch == 0f);
-        pause.Togle();
+        pause.PauseBtn.isOn = false;
+        Assert.True(pause.DelayUI.activeSelf);
         unpause.Process();
         Engine.Step();
         Assert.Equal(1f, Time.timeScale);
