@@ -307,7 +307,8 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour b in Active<MonoBehaviour>())
             {
-                if (b._live && b._started != (message == "Start"))
+                // An object destroyed before its first frame (e.g. in Awake) gets no Start.
+                if (b._live && b._started != (message == "Start") && !_toDestroy.Contains(b.gameObject))
                 {
                     b._started = true;
                     Call(b, message, null, false);

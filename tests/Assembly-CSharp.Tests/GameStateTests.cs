@@ -465,6 +465,7 @@ public class GameStateTests : TestHost
         Assert.True(manager != null);
         Assert.Same(manager, AppsFlyerManager.Instance);
         Assert.Contains("AppsFlyer.init YOUR_APPSFLYER_DEV_KEY", start);
+        Assert.Equal(start.IndexOf("AppsFlyer.init"), start.LastIndexOf("AppsFlyer.init"));
         var product = new Product
         {
             definition = new ProductDefinition { storeSpecificId = "coins_1000" },
