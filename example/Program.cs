@@ -119,6 +119,8 @@ public static class Program
         Say("Totals: run coins " + _car.GetValue<int>("Scores") + ", coins " + CoinsManager.Instance.Coins + ", distance "
             + DistanceManager.Instance.CurrentDistance.ToString("F2") + " km, best " + DistanceManager.Instance.BestDistance.ToString("F2")
             + " km, selected car " + PlayerPrefs.GetInt("SelectedCar", 0));
+        Say("Achievements so far: intersections " + PlayerPrefs.GetInt("Achievements." + SocialIds.achievement_crossed_25_intersections + ".Count", 0)
+            + " of 25, police crashes " + PlayerPrefs.GetInt("Achievements." + SocialIds.achievement_crash_with_police_5 + ".Count", 0) + " of 5");
     }
 
     /// <summary>
