@@ -218,16 +218,17 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>OnDisable, then OnDestroy for components that were awake; children too.</summary>
-        internal static void DestroyNow(Object obj)
+        /// <summary>
+        /// OnDisable, then OnDestroy for components that were awake; children too. Objects destroyed
+        /// together (a scene that unloads) all still answer until the last OnDestroy has run.
+        /// </summary>
+        internal static void DestroyNow(params Object[] objects)
         {
-            GameObject go = obj as GameObject;
-            Component component = obj as Component;
-            if (obj._destroyed || component is Transform)
-            {
-                return;
-            }
-            Component[] all = (object)go != null ? go.GetComponentsInChildren<Component>(true) : (object)component != null ? new[] { component } : new Component[0];
+            objects = Array.FindAll(objects, obj => !obj._destroyed && !(obj is Transform));
+            Component[][] parts = Array.ConvertAll(objects, obj => obj is GameObject ? ((GameObject)obj).GetComponentsInChildren<Component>(true)
+                : obj is Component ? new[] { (Component)obj } : new Component[0]);
+            var all = new List<Component>();
+            Array.ForEach(parts, all.AddRange);
             foreach (Component c in all)
             {
                 Behaviour b = c as Behaviour;
@@ -244,19 +245,24 @@ namespace UnityEngine
                     Call(c, "OnDestroy", null, false);
                 }
             }
-            foreach (Component c in all)
+            for (int i = 0; i < objects.Length; i++)
             {
-                c._destroyed = true;
-                c.gameObject._destroyed |= (object)go != null;
-            }
-            obj._destroyed = true;
-            if ((object)component != null)
-            {
-                component.gameObject._components.Remove(component);
-            }
-            else if ((object)go != null && (object)go.transform._parent != null)
-            {
-                go.transform._parent._children.Remove(go.transform);
+                GameObject go = objects[i] as GameObject;
+                Component component = objects[i] as Component;
+                foreach (Component c in parts[i])
+                {
+                    c._destroyed = true;
+                    c.gameObject._destroyed |= (object)go != null;
+                }
+                objects[i]._destroyed = true;
+                if ((object)component != null)
+                {
+                    component.gameObject._components.Remove(component);
+                }
+                else if ((object)go != null && (object)go.transform._parent != null)
+                {
+                    go.transform._parent._children.Remove(go.transform);
+                }
             }
             _objects.RemoveAll(o => o._destroyed);
         }

@@ -78,15 +78,13 @@ namespace UnityEngine.SceneManagement
             return build;
         }
 
+        /// <summary>
+        /// The scene's objects go together: each OnDestroy still finds the others, as the game's
+        /// OnDestroy handlers expect of a scene that unloads.
+        /// </summary>
         private static void Unload()
         {
-            foreach (GameObject go in Engine.Objects())
-            {
-                if (go.transform.parent == null && !go._persistent)
-                {
-                    Engine.DestroyNow(go);
-                }
-            }
+            Engine.DestroyNow(Engine.Objects().FindAll(go => go.transform.parent == null && !go._persistent).ToArray());
         }
     }
 }

@@ -45,7 +45,7 @@ public class PowerupTests : TestHost
     /// <summary>A started run: the manager, the car driving from z 0, road's things.</summary>
     private void Run(float speed, Action road)
     {
-        Engine.RegisterScene("PowerupTests", () =>
+        Engine.RegisterScene("main", () =>
         {
             GameObject manager = new GameObject("PowerupManager");
             PowerupManagerSettings settings = ScriptableObject.CreateInstance<PowerupManagerSettings>();
@@ -64,7 +64,7 @@ public class PowerupTests : TestHost
             _car.AddComponent<MainCarMaterialSwitcher>();
             road();
         });
-        UnityEngine.SceneManagement.SceneManager.LoadScene("PowerupTests");
+        UnityEngine.SceneManagement.SceneManager.LoadScene("main");
         Engine.Step();
         GameStateEvents.Instance.OnStartPlay();
     }
@@ -139,6 +139,26 @@ public class PowerupTests : TestHost
         Assert.Equal(25, CoinsManager.Instance.Coins);
         Assert.Equal(_car.transform, GameObject.Find("InsuranceCoinShower(Clone)").transform.parent);
         Assert.Equal("+25", VideoRewardAnimation.Instance.GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void ARestartKeepsThePowerupsWorking()
+    {
+        Powerup armor = NewPowerup(100f, typeof(PEArmor));
+        Run(10f, () =>
+        {
+            Item(armor, 3f);
+            GameObject gate = Pad("Gate", 50f);
+            gate.GetComponent<BoxCollider>().enabled = false;
+            Set(gate.AddComponent<ChangeColliderStateOnPowerupEffect>(), "PowerupEffectTypes", new[] { new ClassTypeReference(typeof(PEArmor)) });
+        });
+        Engine.Step(30);
+        new GameObject("Restart").AddComponent<RestartLevel>().Restart();
+        Engine.Step(30);
+
+        Assert.True(Active(armor));
+        Assert.Equal(2, ArmorManager.Instance.Armor);
+        Assert.True(GameObject.Find("Gate").GetComponent<BoxCollider>().enabled);
     }
 
     [Theory]
