@@ -395,7 +395,7 @@ public static class Program
         car.AddComponent<ShowPunchInContacts>().PunchPref = Engine.Prefab("Punch");
         Add(car, typeof(Player), typeof(CarMove), typeof(SteerTween), typeof(CarLogicBody), typeof(MainCarSounds), typeof(FlurryLogEvent),
             typeof(CalculateKm), typeof(ClampAngle), typeof(SaveBestScore), typeof(SaveCoins), typeof(ShakeCamera), typeof(ShowBestResult),
-            typeof(StopExecution), typeof(StartScreenTouch), typeof(StopScreenTouch), typeof(IfSwipeLeft), typeof(IfSwipeRight),
+            typeof(StopExecution), typeof(IfGameOver), typeof(StartScreenTouch), typeof(StopScreenTouch), typeof(IfSwipeLeft), typeof(IfSwipeRight),
             typeof(SteerToLeft), typeof(SteerToRight), typeof(KeyDetector), typeof(IfAxelLeft), typeof(IfAxelRight), typeof(FireStartBrake),
             typeof(FireEndBrake), typeof(CarParametersInit));
         return car;

@@ -148,7 +148,7 @@ public class CarTests : TestHost
         car.AddComponent<ShowPunchInContacts>().PunchPref = Engine.Prefab("Punch");
         Add(car, typeof(Player), typeof(CarMove), typeof(SteerTween), typeof(CarLogicBody), typeof(MainCarSounds), typeof(FlurryLogEvent),
             typeof(CalculateKm), typeof(ClampAngle), typeof(SaveBestScore), typeof(SaveCoins), typeof(ShakeCamera), typeof(ShowBestResult),
-            typeof(StopExecution), typeof(StartScreenTouch), typeof(StopScreenTouch), typeof(IfSwipeLeft), typeof(IfSwipeRight),
+            typeof(StopExecution), typeof(IfGameOver), typeof(StartScreenTouch), typeof(StopScreenTouch), typeof(IfSwipeLeft), typeof(IfSwipeRight),
             typeof(SteerToLeft), typeof(SteerToRight), typeof(FireStartBrake), typeof(FireEndBrake), typeof(CarParametersInit));
         return car;
     }
@@ -318,6 +318,26 @@ public class CarTests : TestHost
         Assert.True(_gameOver.activeSelf);
         Assert.False(_pause.activeSelf);
         Assert.NotNull(GameObject.Find("Punch(Clone)"));
+    }
+
+    [Fact]
+    public void OverturningEndsTheRunLikeACrash()
+    {
+        LoadMain();
+        Press(true);
+        Press(false);
+        Engine.Step(60);
+        Blackboard car = MainCar.Instance.GetComponent<Blackboard>();
+        MainCar.Instance.transform.eulerAngles = new Vector3(0f, 0f, 90f);
+        Engine.Step(2);
+        float km = car.GetValue<float>("Km");
+
+        Engine.Step(120);
+        Assert.Equal(GameState.GameOver, GameStateEvents.Instance.State);
+        Assert.True(_gameOver.activeSelf);
+        Assert.False(_pause.activeSelf);
+        Assert.Equal(km, car.GetValue<float>("Km"));
+        Assert.Equal(km, DistanceManager.Instance.BestDistance);
     }
 
     [Theory]
