@@ -293,6 +293,13 @@ public static class Program
             field.SetValue(sliders, field.FieldType == typeof(Text) ? part.AddComponent<Text>() : (object)part.AddComponent<Slider>());
             (field.GetValue(sliders) as Slider)?.maxValue = 1000f;
         }
+        sliders.MaxSpeed.onValueChanged.AddListener(sliders.OnMaxSpeedChange);
+        sliders.StartSpeed.onValueChanged.AddListener(sliders.OnStartSpeedChange);
+        sliders.EnginePower.onValueChanged.AddListener(sliders.OnEnginePowerChange);
+        sliders.BrakePower.onValueChanged.AddListener(sliders.OnBrakePowerChange);
+        sliders.StopForceSlider.onValueChanged.AddListener(sliders.OnStopForceChange);
+        sliders.TiltAnimationSlider.onValueChanged.AddListener(sliders.OnTiltAnimationChange);
+        Make("Save", sliders.gameObject).AddComponent<Button>().onClick.AddListener(sliders.OnSave);
         gameOver.SetActive(false);
         GameObject pause = Make("PauseButton", ui);
         TitleAppear title = Make("TitleAppear", ui).AddComponent<TitleAppear>();

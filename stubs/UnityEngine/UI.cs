@@ -76,5 +76,11 @@ namespace UnityEngine.UI
 
     public class Button : MonoBehaviour
     {
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        /// <summary>Raised by a click; the scene wires it.</summary>
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 }
