@@ -25,6 +25,7 @@ public static class Program
     private static int _coins = PlayerPrefs.GetInt("Coins", 0);
     private static float _nextKm = 0.25f;
     private static int _powerups;
+    private static AudioClip _engine;
     private static int _crossroads;
     private static float _crossZ = -1f;
     private static readonly Texture2D CarTexture = new Texture2D(1, 1) { name = "CarPaint" };
@@ -42,6 +43,7 @@ public static class Program
             return 1;
         }
         bool over = GameStateEvents.Instance.State == GameState.GameOver;
+        Engine.Quit();
         Console.WriteLine(over ? "Game over reached." : "Game over was never reached.");
         return over && Errors.Count == 0 ? 0 : 1;
     }
@@ -213,6 +215,10 @@ public static class Program
             if (_car == null)
             {
                 continue;
+            }
+            if (_car.GetComponent<AudioSource>().clip != _engine)
+            {
+                Say("Engine sound " + (_engine = _car.GetComponent<AudioSource>().clip).name);
             }
             if (_car.GetValue<int>("Scores") != _scores)
             {
@@ -405,6 +411,13 @@ public static class Program
             typeof(StopExecution), typeof(IfGameOver), typeof(StartScreenTouch), typeof(StopScreenTouch), typeof(IfSwipeLeft), typeof(IfSwipeRight),
             typeof(SteerToLeft), typeof(SteerToRight), typeof(KeyDetector), typeof(IfAxelLeft), typeof(IfAxelRight), typeof(FireStartBrake),
             typeof(FireEndBrake), typeof(CarParametersInit));
+        foreach (FieldInfo field in typeof(MainCarSounds).GetFields())
+        {
+            if (field.FieldType == typeof(AudioClip))
+            {
+                field.SetValue(car.GetComponent<MainCarSounds>(), new AudioClip { name = field.Name.Replace("Clip", ""), length = 1f });
+            }
+        }
         return car;
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for Unity's player loop and message system, written from the game's callers: the host
-// builds scenes, registers assets and steps frames through Engine.
+// builds scenes, registers assets, steps frames and closes the app (Quit) through Engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -134,9 +134,11 @@ namespace UnityEngine
             Active<Component>().ForEach(c => Call(c, "OnApplicationPause", paused, true));
         }
 
+        /// <summary>The app closes: OnApplicationQuit, then PlayerPrefs are written, as Unity does.</summary>
         public static void Quit()
         {
             Active<Component>().ForEach(c => Call(c, "OnApplicationQuit", null, false));
+            PlayerPrefs.Save();
         }
 
         /// <summary>Components of type T (interfaces too) on scene objects active in hierarchy.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.PlayerPrefs: a plain key=value file in a folder the host picks,
-// written from the game's callers.
+// written on Save and when the app quits (Engine.Quit); written from the game's callers.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;

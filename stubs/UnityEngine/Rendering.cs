@@ -1,4 +1,6 @@
-// Stand-in for Unity's rendering, asset and sound types (Camera, Renderer, Material, Texture, Mesh, Sprite, TextAsset, ParticleSystem, AudioSource, AudioClip): plain data, written from the game's callers.
+// Stand-in for Unity's rendering, asset and sound types (Camera, Renderer, Material, Texture, Mesh,
+// Sprite, TextAsset, ParticleSystem, AudioSource, AudioClip): plain data, written from the game's
+// callers; a clip that does not loop stops playing after its length.
 using System.Collections.Generic;
 using UnityEngine.Audio;
 
@@ -276,16 +278,27 @@ namespace UnityEngine
         public bool mute;
         public AudioMixerGroup outputAudioMixerGroup;
 
-        public bool isPlaying { get; private set; }
+        private bool _played;
+        private float _playedAt;
+
+        /// <summary>
+        /// From Play until Stop; a clip that does not loop ends once it has played its length in game
+        /// time. With no clip nothing plays.
+        /// </summary>
+        public bool isPlaying
+        {
+            get { return _played && clip != null && (loop || Time.time - _playedAt < clip.length); }
+        }
 
         public void Play()
         {
-            isPlaying = true;
+            _played = true;
+            _playedAt = Time.time;
         }
 
         public void Stop()
         {
-            isPlaying = false;
+            _played = false;
         }
 
         /// <summary>Plays clip over whatever plays; no sound here, so nothing changes.</summary>
@@ -296,5 +309,7 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
+        /// <summary>Seconds; a blank placeholder clip is given one by the host.</summary>
+        public float length { get; set; }
     }
 }

@@ -150,6 +150,8 @@ public class CarTests : TestHost
             typeof(CalculateKm), typeof(ClampAngle), typeof(SaveBestScore), typeof(SaveCoins), typeof(ShakeCamera), typeof(ShowBestResult),
             typeof(StopExecution), typeof(IfGameOver), typeof(StartScreenTouch), typeof(StopScreenTouch), typeof(IfSwipeLeft), typeof(IfSwipeRight),
             typeof(SteerToLeft), typeof(SteerToRight), typeof(FireStartBrake), typeof(FireEndBrake), typeof(CarParametersInit));
+        car.GetComponent<MainCarSounds>().SpeedUpClip = new AudioClip { name = "SpeedUp", length = 1f };
+        car.GetComponent<MainCarSounds>().MoveClip = new AudioClip { name = "Move" };
         return car;
     }
 
@@ -222,9 +224,13 @@ public class CarTests : TestHost
 
         Press(true);
         Press(false);
+        AudioSource engine = car.GetComponent<AudioSource>();
+        Assert.Equal("SpeedUp", engine.clip.name);
         Engine.Step(120);
         // Capped at 12 before each physics step, which may then add one step of push.
         Assert.InRange(car.Speed, 12f, 12.2f);
+        // The speed-up clip has ended: the engine is back on its move loop.
+        Assert.Equal("Move", engine.clip.name);
         Assert.True(GameStateEvents.Instance.IsGameStarted);
 
         Press(true);
