@@ -216,9 +216,10 @@ public static class Program
             {
                 continue;
             }
-            if (_car.GetComponent<AudioSource>().clip != _engine)
+            AudioClip engine = _car.GetComponent<AudioSource>().clip;
+            if (engine != _engine)
             {
-                Say("Engine sound " + (_engine = _car.GetComponent<AudioSource>().clip).name);
+                Say("Engine sound " + (_engine = engine).name);
             }
             if (_car.GetValue<int>("Scores") != _scores)
             {
