@@ -117,7 +117,8 @@ public static class Program
         Drive();
         Step(120);
 
-        Say("Game-over UI shown: " + MainCar.Instance.GetComponent<ShowGameOverUI>().Ui.activeSelf + ", " + GameObject.Find("TopKm").GetComponent<Text>().text);
+        Say("Game-over UI shown: " + MainCar.Instance.GetComponent<ShowGameOverUI>().Ui.activeSelf + ", " + GameObject.Find("TopKm").GetComponent<Text>().text
+            + ", record badge shown: " + (GameObject.FindGameObjectWithTag(SRTags.Record) != null));
         Say("Totals: run coins " + _car.GetValue<int>("Scores") + ", coins " + CoinsManager.Instance.Coins + ", distance "
             + DistanceManager.Instance.CurrentDistance.ToString("F2") + " km, best " + DistanceManager.Instance.BestDistance.ToString("F2")
             + " km, selected car " + PlayerPrefs.GetInt("SelectedCar", 0));
@@ -291,7 +292,9 @@ public static class Program
 
         GameObject ui = Make("Canvas");
         Make("TopKm", ui).AddComponent<Text>();
-        Make("Record", ui).tag = SRTags.Record;
+        GameObject record = Make("Record", ui);
+        record.tag = SRTags.Record;
+        record.SetActive(false);
         GameObject gameOver = Make("GameOver", ui);
         CarSliders sliders = Make("CarSliders", ui).AddComponent<CarSliders>();
         foreach (FieldInfo field in typeof(CarSliders).GetFields())

@@ -118,7 +118,8 @@ public class Blackboard : MonoBehaviour, ISerializationCallbackReceiver
         foreach(var keyValue in _container)
         {
             IValueSerializer serializer;
-            if (_fabrics.TryGetValue(keyValue.Value.GetType(), out serializer))
+            // A null value has no type to save by, so its entry is dropped like other unsaved ones.
+            if (keyValue.Value != null && _fabrics.TryGetValue(keyValue.Value.GetType(), out serializer))
             {
                 _keys.Add(keyValue.Key);
                 _values.Add(serializer.Serialize(keyValue.Value));

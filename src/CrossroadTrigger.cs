@@ -30,7 +30,7 @@ public class CrossroadTrigger : MonoBehaviour
         _collider = GetComponent<BoxCollider>();
         if (_alwaysDeactivated)
         {
-            // Returns before subscribing, so OnDestroy then runs with a null _powerup.
+            // Returns before subscribing, so OnDestroy then finds no _powerup to unsubscribe from.
             Destroy(gameObject);
             return;
         }
@@ -53,6 +53,8 @@ public class CrossroadTrigger : MonoBehaviour
 
     private void OnDestroy()
     {
+        if (_powerup == null)
+            return;
         _powerup.Started -= ActivateEffect;
         _powerup.Ended -= DeactivateEffect;
     }

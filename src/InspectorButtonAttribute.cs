@@ -4,7 +4,7 @@ using UnityEngine;
 /// Marks an inspector property to draw as a button calling MethodName, 80 units wide unless
 /// ButtonWidth is set.
 /// </summary>
-[System.AttributeUsage(System.AttributeTargets.Method)]
+[System.AttributeUsage(System.AttributeTargets.Field)]
 public class InspectorButtonAttribute : PropertyAttribute {
   public static float kDefaultButtonWidth = 80;
 

@@ -37,13 +37,14 @@ public class SelectNode : Node
                 
                 // Success hands control back to the root for the next tick.
                 Tree.CurrentNode = null;
-                break;
+                _executionIndex = 0;
+                return ActionResult.Success;
                 
             }
         }
-        // Also reached when every child fails, so this node reports Success even then.
+        // Reached when every child fails, or with no children at all.
         _executionIndex = 0;
-        return ActionResult.Success;
+        return ActionResult.Fail;
     }
 
     public override void Restart()

@@ -85,7 +85,7 @@ public class SelectRandomLevel : BTAction
         
         // Rerolls until a level fits the step range and differs from the previous name; if none
         // fits, this never ends.
-        while (lvl == null || lvl.Name == prevNode)
+        while (lvl == null || lvl.Name + ext == prevNode)
         {
             if (_straight)
             {

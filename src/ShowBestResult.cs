@@ -5,8 +5,8 @@ public class ShowBestResult : BTAction
 
     public override ActionResult Process()
     {
-        // FindGameObjectWithTag sees only active objects.
-        GameObject record = GameObject.FindGameObjectWithTag("Record");
+        // The record is hidden until shown, so the search must see inactive objects too.
+        GameObject record = System.Array.Find(Resources.FindObjectsOfTypeAll<GameObject>(), go => go.tag == "Record");
         if (record == null)
         {
             return ActionResult.Fail;

@@ -110,6 +110,7 @@ public class BehaviourTreeTests : TestHost
         source.SetValue("Key", KeyCode.Space);
         source.SetValue("Vector", new Vector3(1, -2, 3.5f));
         source.SetValue("Runtime", prefab);
+        source.SetValue<string>("Null", null);
 
         Blackboard copy = UnityEngine.Object.Instantiate(prefab).GetComponent<Blackboard>();
 
@@ -121,6 +122,7 @@ public class BehaviourTreeTests : TestHost
         Assert.Equal<object>(KeyCode.Space, copy.GetValue("Key"));
         Assert.Equal<object>(new Vector3(1, -2, 3.5f), copy.GetValue("Vector"));
         Assert.Null(copy.GetValue("Runtime"));
+        Assert.False(copy.Entries.ContainsKey("Null"));
         // A value of another type reads as default.
         Assert.Equal(0f, copy.GetValue<float>("Int"));
         Assert.Null(copy.GetValue<string>("Vector"));
@@ -163,11 +165,12 @@ public class BehaviourTreeTests : TestHost
         Assert.Equal(5, sequence.GetComponent<StepA>().Calls);
 
         GameObject select = Build(TreeXml("BehaviourTreeTests_Select", Pair("SelectNode")));
-        Script<StepA>(select, R.Fail, R.Success);
-        Script<StepB>(select, R.Running);
-        Assert.Equal(new[] { R.Running, R.Success, R.Success }, Ticks(select, 3));
-        Assert.Equal(2, select.GetComponent<StepA>().Calls);
-        Assert.Equal(2, select.GetComponent<StepB>().Calls);
+        Script<StepA>(select, R.Fail, R.Success, R.Fail);
+        Script<StepB>(select, R.Running, R.Success, R.Fail);
+        // The last tick: every child fails, and so does the select.
+        Assert.Equal(new[] { R.Running, R.Success, R.Success, R.Fail }, Ticks(select, 4));
+        Assert.Equal(3, select.GetComponent<StepA>().Calls);
+        Assert.Equal(3, select.GetComponent<StepB>().Calls);
     }
 
     [Theory]

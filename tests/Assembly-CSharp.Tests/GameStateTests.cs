@@ -59,6 +59,7 @@ public class GameStateTests : TestHost
             camera.AddComponent<Camera>();
             camera.AddComponent<CameraOrthographic>();
             new GameObject("TopKm").AddComponent<Text>();
+            new GameObject("Record") { tag = SRTags.Record }.SetActive(false);
             GameObject go = new GameObject("Car") { tag = SRTags.MainCar };
             go.AddComponent<Rigidbody>();
             go.AddComponent<BoxCollider>();
@@ -128,6 +129,7 @@ public class GameStateTests : TestHost
         Assert.Equal(car.transform.position.z * 30f / 1000f, km);
         Assert.Equal(km, DistanceManager.Instance.BestDistance);
         Assert.Equal("New Record 1.5", GameObject.Find("TopKm").GetComponent<Text>().text);
+        Assert.NotNull(GameObject.FindGameObjectWithTag(SRTags.Record));
         Engine.Reset();
         Assert.Equal(km, DistanceManager.Instance.BestDistance);
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using TypeReferences;
@@ -269,14 +270,23 @@ public class PowerupTests : TestHost
     public void CrossroadTriggersFollowTheirPowerupsWithinTheirDistance()
     {
         Powerup crossroads = NewPowerup(1f, typeof(PECarsStopBeforeCrossroad), typeof(PEOncomingCarsDontStopBeforeCrossroad));
-        BoxCollider mainRoad = null, near = null, far = null;
+        BoxCollider mainRoad = null, near = null, far = null, never = null;
+        TextWriter console = Console.Error;
+        var errors = new StringWriter();
+        Console.SetError(errors);
         Run(10f, () =>
         {
             Item(crossroads, 2f);
             mainRoad = Crossroad(true, 0f, 30f);
             near = Crossroad(false, 20f, 15f);
             far = Crossroad(false, 20f, 300f);
+            never = Crossroad(false, 0f, 40f);
+            Set(never.GetComponent<CrossroadTrigger>(), "_alwaysDeactivated", true);
         });
+        Console.SetError(console);
+        // One always deactivated is gone at once, and quietly.
+        Assert.True(never == null);
+        Assert.DoesNotContain("CrossroadTrigger", errors.ToString());
         Engine.Step(2);
         Assert.True(mainRoad.enabled);
         Assert.False(near.enabled);
