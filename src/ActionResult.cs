@@ -1,0 +1,6 @@
+public enum ActionResult
+{
+    Success,
+    Fail,
+    Running   
+}

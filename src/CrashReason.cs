@@ -1,0 +1,6 @@
+public enum CrashReason
+{
+    TrainFlatten,
+    CarAccident,
+    Pit
+}

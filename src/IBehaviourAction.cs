@@ -1,0 +1,4 @@
+public interface IBehaviourAction
+{
+    ActionResult Process();
+}

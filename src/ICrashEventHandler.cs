@@ -1,0 +1,8 @@
+public interface ICrashEventHandler
+{
+    /// <summary>
+    /// Вызывается при столкновении с препятствием
+    /// </summary>
+    /// <param name="reason"></param>
+    void Crash(CrashReason reason);
+}

@@ -1,0 +1,7 @@
+public interface IReviveEventHandler
+{
+    /// <summary>
+    /// Вызывается при воскрешении аватара
+    /// </summary>
+    void Revive();
+}

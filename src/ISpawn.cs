@@ -1,0 +1,4 @@
+public interface ISpawn : UnityEngine.EventSystems.IEventSystemHandler
+{
+    void OnSpawn(string prefab);
+}

@@ -1,0 +1,4 @@
+public interface ISpawnParametersReciever
+{
+    void OnSpawn(SpawnParameters parameters);
+}

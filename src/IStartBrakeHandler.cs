@@ -1,0 +1,7 @@
+public interface IStartBrakeHandler : UnityEngine.EventSystems.IEventSystemHandler
+{
+    /// <summary>
+    /// Вызывается при начале торможения машины
+    /// </summary>
+    void OnStartBrake();
+}

@@ -1,0 +1,4 @@
+public interface IStartPlayEventHandler : UnityEngine.EventSystems.IEventSystemHandler
+{
+    void OnStartPlay();
+}

@@ -1,0 +1,4 @@
+public interface IStopTrigger
+{
+    bool ShouldStop { get; }
+}

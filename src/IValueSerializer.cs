@@ -1,0 +1,5 @@
+public interface IValueSerializer
+{
+	string Serialize(object value);
+	object Deserialize(string value);
+}

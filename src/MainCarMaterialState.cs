@@ -1,0 +1,6 @@
+public enum MainCarMaterialState
+{
+    Normal,
+    Ghost,
+    Blink
+}

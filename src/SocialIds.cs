@@ -1,0 +1,41 @@
+public static class SocialIds
+{
+	public const string achievement_crash_with_limo_200 = "ACHIEVEMENT_CRASH_WITH_LIMO_200_ID";
+	public const string achievement_fly_to_river = "ACHIEVEMENT_FLY_TO_RIVER_ID";
+	public const string achievement_crash_with_cortage_200 = "ACHIEVEMENT_CRASH_WITH_CORTAGE_200_ID";
+	public const string achievement_crash_with_police_200 = "ACHIEVEMENT_CRASH_WITH_POLICE_200_ID";
+	public const string achievement_buy_cars_810 = "ACHIEVEMENT_BUY_CARS_810_ID";
+	public const string achievement_buy_cars_57 = "ACHIEVEMENT_BUY_CARS_57_ID";
+	public const string achievement_crash_with_limo_100 = "ACHIEVEMENT_CRASH_WITH_LIMO_100_ID";
+	public const string achievement_1_km_without_changing_the_lane = "ACHIEVEMENT_1_KM_WITHOUT_CHANGING_THE_LANE_ID";
+	public const string achievement_crash_with_cortage_5 = "ACHIEVEMENT_CRASH_WITH_CORTAGE_5_ID";
+	public const string achievement_crash_with_cortage_100 = "ACHIEVEMENT_CRASH_WITH_CORTAGE_100_ID";
+	public const string achievement_7_km_without_pressing_the_brake_pedal = "ACHIEVEMENT_7_KM_WITHOUT_PRESSING_THE_BRAKE_PEDAL_ID";
+	public const string achievement_crossed_25_intersections = "ACHIEVEMENT_CROSSED_25_INTERSECTIONS_ID";
+	public const string achievement_buy_cars_24 = "ACHIEVEMENT_BUY_CARS_24_ID";
+	public const string achievement_crossed_150_lanes = "ACHIEVEMENT_CROSSED_150_LANES_ID";
+	public const string achievement_crossed_30_lanes = "ACHIEVEMENT_CROSSED_30_LANES_ID";
+	public const string achievement_crossed_20_railroad_lanes = "ACHIEVEMENT_CROSSED_20_RAILROAD_LANES_ID";
+	public const string achievement_crash_with_limo_25 = "ACHIEVEMENT_CRASH_WITH_LIMO_25_ID";
+	public const string achievement_crash_with_limo_5 = "ACHIEVEMENT_CRASH_WITH_LIMO_5_ID";
+	public const string achievement_crossed_100_railroad_lanes = "ACHIEVEMENT_CROSSED_100_RAILROAD_LANES_ID";
+	public const string achievement_crossed_1000_lanes = "ACHIEVEMENT_CROSSED_1000_LANES_ID";
+	public const string achievement_4_km_without_changing_the_lane = "ACHIEVEMENT_4_KM_WITHOUT_CHANGING_THE_LANE_ID";
+	public const string achievement_flip_car = "ACHIEVEMENT_FLIP_CAR_ID";
+	public const string achievement_3_km_without_pressing_the_brake_pedal = "ACHIEVEMENT_3_KM_WITHOUT_PRESSING_THE_BRAKE_PEDAL_ID";
+	public const string achievement_buy_cars_1113 = "ACHIEVEMENT_BUY_CARS_1113_ID";
+	public const string leaderboard_best_score = "LEADERBOARD_BEST_SCORE_ID";
+	public const string achievement_crash_with_auto_transporter_5 = "ACHIEVEMENT_CRASH_WITH_AUTO_TRANSPORTER_5_ID";
+	public const string achievement_crossed_100_intersections = "ACHIEVEMENT_CROSSED_100_INTERSECTIONS_ID";
+	public const string achievement_crash_with_police_5 = "ACHIEVEMENT_CRASH_WITH_POLICE_5_ID";
+	public const string achievement_crossed_400_intersections = "ACHIEVEMENT_CROSSED_400_INTERSECTIONS_ID";
+	public const string achievement_crash_with_police_25 = "ACHIEVEMENT_CRASH_WITH_POLICE_25_ID";
+	public const string achievement_crash_with_auto_transporter_200 = "ACHIEVEMENT_CRASH_WITH_AUTO_TRANSPORTER_200_ID";
+	public const string achievement_5_km_without_pressing_the_brake_pedal = "ACHIEVEMENT_5_KM_WITHOUT_PRESSING_THE_BRAKE_PEDAL_ID";
+	public const string achievement_crossed_300_railroad_lanes = "ACHIEVEMENT_CROSSED_300_RAILROAD_LANES_ID";
+	public const string achievement_crash_with_cortage_25 = "ACHIEVEMENT_CRASH_WITH_CORTAGE_25_ID";
+	public const string achievement_crash_with_police_100 = "ACHIEVEMENT_CRASH_WITH_POLICE_100_ID";
+	public const string achievement_crash_with_auto_transporter_25 = "ACHIEVEMENT_CRASH_WITH_AUTO_TRANSPORTER_25_ID";
+	public const string achievement_8_km_without_changing_the_lane = "ACHIEVEMENT_8_KM_WITHOUT_CHANGING_THE_LANE_ID";
+	public const string achievement_crash_with_auto_transporter_100 = "ACHIEVEMENT_CRASH_WITH_AUTO_TRANSPORTER_100_ID";
+	}
