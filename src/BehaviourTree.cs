@@ -114,10 +114,10 @@ public abstract class BehaviourTree : MonoBehaviour, PoolObjectInitializer
     {
         _actions.Clear();
   
-        IBehaviourAction[] sequencers = GetComponents<IBehaviourAction>();
-        foreach (IBehaviourAction sequencer in sequencers)
+        IBehaviourAction[] actions = GetComponents<IBehaviourAction>();
+        foreach (IBehaviourAction action in actions)
         {        
-            _actions.Add(sequencer.GetType().Name, sequencer);
+            _actions.Add(action.GetType().Name, action);
         }
     }
 

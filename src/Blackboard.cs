@@ -16,7 +16,7 @@ public class Blackboard : MonoBehaviour, ISerializationCallbackReceiver
     /// Only values whose exact runtime type appears here survive serialization. Others are dropped
     /// silently.
     /// </summary>
-    private static Dictionary<Type, IValueSerializer> _fabrics;
+    private static Dictionary<Type, IValueSerializer> _serializers;
 
     /// <summary>
     /// These lists stay index-aligned: entry i of each describes the same key.
@@ -27,14 +27,13 @@ public class Blackboard : MonoBehaviour, ISerializationCallbackReceiver
 
     static Blackboard()
     {
-        Dictionary<Type, IValueSerializer> fabricsMap = new Dictionary<Type, IValueSerializer>();
-        fabricsMap.Add(typeof(int), new IntSerializer());
-        fabricsMap.Add(typeof(float), new FloatSerializer());
-        fabricsMap.Add(typeof(bool), new BooleanSerializer());
-        fabricsMap.Add(typeof(string), new StringSerializer());
-        fabricsMap.Add(typeof(KeyCode), new KeyCodeSerializer());
-        fabricsMap.Add(typeof(Vector3), new Vector3Serializer());
-        _fabrics = fabricsMap;
+        _serializers = new Dictionary<Type, IValueSerializer>();
+        _serializers.Add(typeof(int), new IntSerializer());
+        _serializers.Add(typeof(float), new FloatSerializer());
+        _serializers.Add(typeof(bool), new BooleanSerializer());
+        _serializers.Add(typeof(string), new StringSerializer());
+        _serializers.Add(typeof(KeyCode), new KeyCodeSerializer());
+        _serializers.Add(typeof(Vector3), new Vector3Serializer());
     }
 
     public Dictionary<string, object> Entries
@@ -119,7 +118,7 @@ public class Blackboard : MonoBehaviour, ISerializationCallbackReceiver
         {
             IValueSerializer serializer;
             // A null value has no type to save by, so its entry is dropped like other unsaved ones.
-            if (keyValue.Value != null && _fabrics.TryGetValue(keyValue.Value.GetType(), out serializer))
+            if (keyValue.Value != null && _serializers.TryGetValue(keyValue.Value.GetType(), out serializer))
             {
                 _keys.Add(keyValue.Key);
                 _values.Add(serializer.Serialize(keyValue.Value));
@@ -178,7 +177,7 @@ public class Blackboard : MonoBehaviour, ISerializationCallbackReceiver
                 continue;
             }
 
-            if (_fabrics.TryGetValue(logicalType, out serializer))
+            if (_serializers.TryGetValue(logicalType, out serializer))
             {
                 _container.Add(_keys[i], serializer.Deserialize(_values[i]));
             }

@@ -9,12 +9,12 @@ public class ChangeModel : BTAction
     public AudioSource OneShotSource;
     public AudioClip[] CrashClips;
 
-    private MeshFilter _mashFilter;
+    private MeshFilter _meshFilter;
 
     protected override void Awake()
     {
         base.Awake();
-        _mashFilter = GetComponent<MeshFilter>();
+        _meshFilter = GetComponent<MeshFilter>();
     }
 
     public override ActionResult Process()
@@ -27,7 +27,7 @@ public class ChangeModel : BTAction
         }
 
         Mesh current = Meshes[Random.Range(0, length)];
-        _mashFilter.mesh = current;
+        _meshFilter.mesh = current;
 
          for (int i = 0; i < Wheels.Length; i++)
          {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DistanceWithoutChangingLineAchievement : GameAchievement
 {
-    private float _prevBrakeDistance;
+    private float _prevSteerDistance;
     private float _requiredDistance;
 
 
@@ -31,7 +31,7 @@ public class DistanceWithoutChangingLineAchievement : GameAchievement
 
         // The comparison is strict: exactly the required distance since the last steer does not
         // complete.
-        if (DistanceManager.Instance.CurrentDistance - _prevBrakeDistance > _requiredDistance)
+        if (DistanceManager.Instance.CurrentDistance - _prevSteerDistance > _requiredDistance)
         {
             Complete();
         }
@@ -63,6 +63,6 @@ public class DistanceWithoutChangingLineAchievement : GameAchievement
 
     private void ResetDistance()
     {
-        _prevBrakeDistance = DistanceManager.Instance.CurrentDistance;
+        _prevSteerDistance = DistanceManager.Instance.CurrentDistance;
     }
 }

@@ -9,9 +9,9 @@ public class EnvironmentTextureSwitch : MonoBehaviour
         {
             // Reading materials gives per-renderer copies, so changing their textures does not
             // alter shared assets.
-            foreach (var sharedMaterial in meshRenderer.materials)
+            foreach (var material in meshRenderer.materials)
             {
-                SwitchTexture(sharedMaterial);
+                SwitchTexture(material);
             }
         }
 

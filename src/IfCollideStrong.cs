@@ -7,11 +7,11 @@ public class IfCollideStrong : BTAction
     public override ActionResult Process()
     {
         Vector3 velocity = blackboard.GetValue<Vector3>("CollisionVelocity");
-        float strenth = velocity.magnitude;
+        float strength = velocity.magnitude;
 
         // Uses the relative velocity that IfCollideWith stored. With nothing stored, the magnitude
         // is zero and only a Treshold of 0 passes.
-        if (strenth >= Treshold)
+        if (strength >= Treshold)
         {
             return ActionResult.Success;
         }

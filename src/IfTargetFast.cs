@@ -29,8 +29,8 @@ public class IfTargetFast : BTAction
             }
         }
 
-        float dir = _body.velocity.z;
-        if (dir > Threshold)
+        float speed = _body.velocity.z;
+        if (speed > Threshold)
         {
             return ActionResult.Success;
         }

@@ -49,11 +49,11 @@ public class ObjectPool : MonoBehaviour
     /// <param name="obj"></param>
     static void initObject(Vector3 pos, Quaternion rot, GameObject obj)
     {
-        Transform ObjTransfrom = obj.transform;
+        Transform objTransform = obj.transform;
         // Position and rotation are set before Init and activation, so components see the final
         // pose when they initialise and the object appears there when it is shown.
-        ObjTransfrom.position = pos;
-        ObjTransfrom.rotation = rot;
+        objTransform.position = pos;
+        objTransform.rotation = rot;
 
         PoolObjectInitializer[] pois = obj.GetComponents<PoolObjectInitializer>();
         foreach (PoolObjectInitializer poi in pois)

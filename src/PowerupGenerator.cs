@@ -106,7 +106,7 @@ public class PowerupGenerator : MonoBehaviour
         DecideNextPowerupDistance();
     }
 
-    private bool PositionBanned(PowerupItem powerupPrefab, Vector3 spawnPostion)
+    private bool PositionBanned(PowerupItem powerupPrefab, Vector3 spawnPosition)
     {
         // The police power-up is never spawned while the car has a PolicePowerupRecharger.
         if (MainCar.Instance.GetComponent<PolicePowerupRecharger>() != null &&
@@ -117,7 +117,7 @@ public class PowerupGenerator : MonoBehaviour
 
         BoxCollider collider = powerupPrefab.GetComponent<BoxCollider>();
 
-        Vector3 checkPosition = collider.center + spawnPostion;
+        Vector3 checkPosition = collider.center + spawnPosition;
         // Sphere radius is half the box depth, so only overlap along the road is tested.
         float radius = collider.size.z / 2;
 

@@ -17,13 +17,13 @@ public class RenameLevelObject : BTAction
     public override ActionResult Process()
     {
         GameObject obj = blackboard.GetValue<GameObject>("LevelObject");
-        int num = blackboard.GetValue<int>("LevelsLoaded");
+        int levelsLoaded = blackboard.GetValue<int>("LevelsLoaded");
         if (obj == null)
         {
             return ActionResult.Fail;
         }
         // Appends the load count to the name; for example "Road" with 5 loaded becomes "Road_5".
-        obj.name += "_"+num;
+        obj.name += "_"+levelsLoaded;
         // Enqueued in load order, which the removal side relies on to remove the oldest first.
         _objects.Enqueue(obj);
 

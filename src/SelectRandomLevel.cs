@@ -30,9 +30,9 @@ public class SelectRandomLevel : BTAction
     {
         // Day time 1 picks evening variants by appending "_evening"; any other value keeps the
         // plain names.
-        int i = PlayerPrefs.GetInt("DayTime",0);
+        int dayTime = PlayerPrefs.GetInt("DayTime",0);
         string ext = string.Empty;
-        switch (i)
+        switch (dayTime)
         {
             case 0:
                 break;
@@ -44,29 +44,29 @@ public class SelectRandomLevel : BTAction
         {
             return ActionResult.Fail;
         }
-        string prevNode = blackboard.GetValue<string>("PreviousLevel");
+        string previousLevel = blackboard.GetValue<string>("PreviousLevel");
         // Before play starts, only the first StartSegmentCount straight segments are used.
         if (!blackboard.GetValue<bool>("IsPlay"))
         {
-            Level lvlS;
+            Level straightLevel;
             do {
                 // Remembers the load count at the start so later steps count from the first played
                 // segment.
                 _firstLevelNum = blackboard.GetValue<int>("LevelsLoaded");
-                 lvlS = StraightLevels[Random.Range(0, Mathf.Min(StraightLevels.Count, StartSegmentCount))];
-            } while (lvlS.Name + ext == prevNode);
-            blackboard.SetValue<string>("Level", lvlS.Name + ext);
-            blackboard.SetValue<float>("Size", lvlS.Size);
+                 straightLevel = StraightLevels[Random.Range(0, Mathf.Min(StraightLevels.Count, StartSegmentCount))];
+            } while (straightLevel.Name + ext == previousLevel);
+            blackboard.SetValue<string>("Level", straightLevel.Name + ext);
+            blackboard.SetValue<float>("Size", straightLevel.Size);
             return ActionResult.Success;
         }
 
-        int num = blackboard.GetValue<int>("LevelsLoaded");
+        int levelsLoaded = blackboard.GetValue<int>("LevelsLoaded");
         // Step is how many segments have loaded since play began, used for difficulty bounds.
-        _step = num - _firstLevelNum;
+        _step = levelsLoaded - _firstLevelNum;
         Level lvl = null;
 
         // The straight or curved choice changes once per new load, not per call.
-        if (_previouslyLoadedCount != num)
+        if (_previouslyLoadedCount != levelsLoaded)
         {
             if (!_straight)
             {
@@ -85,7 +85,7 @@ public class SelectRandomLevel : BTAction
         
         // Rerolls until a level fits the step range and differs from the previous name; if none
         // fits, this never ends.
-        while (lvl == null || lvl.Name + ext == prevNode)
+        while (lvl == null || lvl.Name + ext == previousLevel)
         {
             if (_straight)
             {
@@ -101,7 +101,7 @@ public class SelectRandomLevel : BTAction
                 lvl = null;
             }
         }
-        _previouslyLoadedCount = num;
+        _previouslyLoadedCount = levelsLoaded;
         // An empty name fails without writing Level or Size.
         if (lvl.Name.Length == 0)
         {

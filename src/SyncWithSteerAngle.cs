@@ -11,16 +11,16 @@ public class SyncWithSteerAngle : MonoBehaviour {
 		{
 			return;
 		}
-		Vector3 yup = transform.parent.up;
-		float xang = 0;
+		Vector3 axis = transform.parent.up;
+		float angle = 0;
 		// Breaks the parent's rotation into angle and axis, then adds twice the wheel's steer
 		// angle to the angle.
-		transform.parent.rotation.ToAngleAxis(out xang, out yup);
-		Quaternion rott = Quaternion.AngleAxis(xang + targetCollider.steerAngle * 2, yup);
+		transform.parent.rotation.ToAngleAxis(out angle, out axis);
+		Quaternion rotation = Quaternion.AngleAxis(angle + targetCollider.steerAngle * 2, axis);
 		// Skips frames where the rotation comes out as NaN.
-		if (!float.IsNaN(rott.x))
+		if (!float.IsNaN(rotation.x))
 		{
-			gameObject.transform.rotation = rott;
+			gameObject.transform.rotation = rotation;
 		}
 	}
 }

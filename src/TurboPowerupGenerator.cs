@@ -63,12 +63,12 @@ public class TurboPowerupGenerator : MonoBehaviour
         DecideNextPowerupDistance();
     }
 
-    private bool PositionBanned(TurboPowerupItem powerupPrefab, Vector3 spawnPostion)
+    private bool PositionBanned(TurboPowerupItem powerupPrefab, Vector3 spawnPosition)
     {
         BoxCollider boxCollider = powerupPrefab.GetComponent<BoxCollider>();
         // Only colliders on layer 18, triggers included, count as blocking; the sphere radius is
         // half the prefab box depth.
-        Collider[] colliders = Physics.OverlapSphere(boxCollider.center + spawnPostion, boxCollider.size.z / 2, 1 << 18, QueryTriggerInteraction.Collide);
+        Collider[] colliders = Physics.OverlapSphere(boxCollider.center + spawnPosition, boxCollider.size.z / 2, 1 << 18, QueryTriggerInteraction.Collide);
 
         return colliders.Length > 0;
     }

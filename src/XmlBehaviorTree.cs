@@ -32,9 +32,9 @@ public class XmlBehaviorTree : BehaviourTree
             {
                 // Each tree needs its own copy because nodes keep per-tree state such as execution
                 // indices and the Tree link.
-                Node returend = loaded.Copy();
-                initNode(returend);
-                return returend;
+                Node copy = loaded.Copy();
+                initNode(copy);
+                return copy;
             }
         }
 
