@@ -12,9 +12,7 @@ public class IfOrientationLandscape : BTAction
 
     public override ActionResult Process()
     {
-        // LandscapeLeft appears twice; the check is the same as testing Left or Right.
-        if (_current == ScreenOrientation.LandscapeLeft || _current == ScreenOrientation.LandscapeLeft
-            || _current == ScreenOrientation.LandscapeRight)
+        if (_current == ScreenOrientation.LandscapeLeft || _current == ScreenOrientation.LandscapeRight)
         {
             if (_current == Screen.orientation)
             {
@@ -26,12 +24,10 @@ public class IfOrientationLandscape : BTAction
         }
 
         if (_current != ScreenOrientation.LandscapeLeft
-            && _current != ScreenOrientation.LandscapeLeft
             && _current != ScreenOrientation.LandscapeRight
             && _current != Screen.orientation)
         {
             if (Screen.orientation == ScreenOrientation.LandscapeLeft
-                || Screen.orientation == ScreenOrientation.LandscapeLeft
                 || Screen.orientation == ScreenOrientation.LandscapeRight)
             {
                 _current = Screen.orientation;

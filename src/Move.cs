@@ -19,10 +19,6 @@ public class Move : BTAction
         }
 
         float speed = blackboard.GetValue<float>(SpeedValueName);
-        if (dir == Vector3.zero)
-        {
-            return ActionResult.Fail;
-        }
 
         // The offset is in world space, so the object's own rotation does not bend the path.
         transform.Translate(dir * speed * Time.deltaTime, Space.World);
