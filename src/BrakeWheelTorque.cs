@@ -34,10 +34,9 @@ public class BrakeWheelTorque : BTAction
             wheel.forwardFriction = forwardFriction;
         }
 
-        System.Object obj = blackboard.GetValue("Contacts");
         MainCarSounds sound = GetComponent<MainCarSounds>();
         // The slow-down sound plays only when no collision contacts are on the blackboard.
-        if (sound != null && obj == null)
+        if (sound != null && blackboard.GetValue("Contacts") == null)
         {
             sound.PlaySlowDown();
         }

@@ -30,7 +30,7 @@ public class ChangeColliderStateOnPowerupEffect : MonoBehaviour
         _collider = GetComponent<Collider>();
         foreach (ClassTypeReference powerupType in PowerupEffectTypes)
         {
-            PowerupEffect powerupEffect = PowerupManager.Instance.GetPowerupEffect((System.Type)powerupType);
+            PowerupEffect powerupEffect = PowerupManager.Instance.GetPowerupEffect(powerupType);
             powerupEffect.Started += Show;
             powerupEffect.Ended += Hide;
         }
@@ -44,7 +44,7 @@ public class ChangeColliderStateOnPowerupEffect : MonoBehaviour
     {
         foreach (ClassTypeReference powerupType in PowerupEffectTypes)
         {
-            PowerupEffect powerupEffect = PowerupManager.Instance.GetPowerupEffect((System.Type)powerupType);
+            PowerupEffect powerupEffect = PowerupManager.Instance.GetPowerupEffect(powerupType);
             powerupEffect.Started -= Show;
             powerupEffect.Ended -= Hide;
         }

@@ -12,7 +12,7 @@ public class ConstructLineScene : BTAction
         Vector3 currentPos = StartPoint.position;
         for (int i = 0; i < NumChanks; ++i)
         {
-            GameObject chank = (GameObject)Instantiate(ChankPrefab, currentPos, Quaternion.identity);
+            GameObject chank = Instantiate(ChankPrefab, currentPos, Quaternion.identity);
             // Each chunk receives its index through SendMessage, which needs a receiver named Init
             // on the chunk.
             chank.SendMessage("Init", i);

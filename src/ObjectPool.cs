@@ -26,7 +26,7 @@ public class ObjectPool : MonoBehaviour
 
     GameObject Create() // instantiate object
     {
-        GameObject go = (GameObject)Instantiate(Prefab);
+        GameObject go = Instantiate(Prefab);
         // Clones are children of the pool, so destroying the pool's GameObject destroys them as
         // well.
         go.transform.parent = transform;

@@ -17,7 +17,7 @@ public class PEInsuranceAfterCrash : PowerupEffect
 
         // The prefab's local position is used as an offset from the car's body position.
         GameObject InsuranceCoinShower =
-            (GameObject)Object.Instantiate(InsuranceCoinShowerPrefab, MainCar.Instance.RigidBody.position + InsuranceCoinShowerPrefab.transform.localPosition, InsuranceCoinShowerPrefab.transform.localRotation);
+            Object.Instantiate(InsuranceCoinShowerPrefab, MainCar.Instance.RigidBody.position + InsuranceCoinShowerPrefab.transform.localPosition, InsuranceCoinShowerPrefab.transform.localRotation);
 
         // Parenting keeps the coin shower moving with the car.
         InsuranceCoinShower.transform.parent = MainCar.Instance.RigidBody;

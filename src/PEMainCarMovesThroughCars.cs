@@ -16,9 +16,9 @@ public class PEMainCarMovesThroughCars : PowerupEffect
         Collider[] colliders = MainCar.Instance.RigidBody.GetComponentsInChildren<Collider>();
 	    foreach (var collider in colliders)
 	    {
-	        if (collider.gameObject.layer == (int)SRLayers.MainCar)
+	        if (collider.gameObject.layer == SRLayers.MainCar)
 	        {
-	            collider.gameObject.layer = (int)SRLayers.GhostMainCar;
+	            collider.gameObject.layer = SRLayers.GhostMainCar;
 	        }
 	    }
 	}
@@ -36,9 +36,9 @@ public class PEMainCarMovesThroughCars : PowerupEffect
 	    foreach (var collider in colliders)
 	    {
 	        // Only ghost-layer colliders are restored, matching what OnStart changed.
-	        if (collider.gameObject.layer == (int) SRLayers.GhostMainCar)
+	        if (collider.gameObject.layer == SRLayers.GhostMainCar)
 	        {
-	            collider.gameObject.layer = (int)SRLayers.MainCar;
+	            collider.gameObject.layer = SRLayers.MainCar;
 	        }
 	    }
 	}

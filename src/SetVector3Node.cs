@@ -14,7 +14,6 @@ public class SetVector3Node : BlackboardValueNode
     protected override object ConvertValue(string value)
     {
         string[] parts = value.Split(',');
-        Vector3 result = new Vector3(float.Parse(parts[0]), float.Parse(parts[1]), float.Parse(parts[2]));
-        return result;
+        return new Vector3(float.Parse(parts[0]), float.Parse(parts[1]), float.Parse(parts[2]));
     }
 }

@@ -40,7 +40,7 @@ public class ShowPunchInContacts : MonoBehaviour {
             }
         }
         // Clearing the contacts stops the same impact from spawning effects again next frame.
-        _blackboard.SetValue("Contacts", (object)null);
+        _blackboard.SetValue("Contacts", null);
 
     }
 }

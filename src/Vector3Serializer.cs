@@ -20,12 +20,10 @@ public class Vector3Serializer : IValueSerializer
 		// Fewer than three parts throws IndexOutOfRangeException. Parts after the third are
 		// ignored.
 		var components = value.Split(',');
-		var vector = new Vector3(
+		return new Vector3(
 			float.Parse(components[0], System.Globalization.CultureInfo.InvariantCulture),
 			float.Parse(components[1], System.Globalization.CultureInfo.InvariantCulture),
 			float.Parse(components[2], System.Globalization.CultureInfo.InvariantCulture)
 		);
-		
-		return vector;
 	}
 }
