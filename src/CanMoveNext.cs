@@ -18,12 +18,12 @@ public class CanMoveNext : BTAction
     {
         float direction = blackboard.GetValue<float>("Direction");
         // The highest slot index is NumCars - 1.
-        int numCars = blackboard.GetValue<int>("NumCars") - 1;
+        int lastCar = blackboard.GetValue<int>("NumCars") - 1;
 
         if (direction <= 0.0f)
         {
             // Moving left past the last slot fails.
-            if (_startPos - numCars * Size > obj.position.x)
+            if (_startPos - lastCar * Size > obj.position.x)
                 return ActionResult.Fail;
         }
 

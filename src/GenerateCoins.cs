@@ -61,8 +61,7 @@ public class GenerateCoins : BTAction {
         float position = car.CurrentPosition.x > 0.0f ? -1.5f : 1.5f;
         float otherPosition = car.CurrentPosition.x > 0.0f ? 1.5f  : -1.5f;
 
-        float v = Random.value;
-        float startPosition = v < 0.3f ? otherPosition : position;
+        float startPosition = Random.value < 0.3f ? otherPosition : position;
 
         bool isValid = true;
 

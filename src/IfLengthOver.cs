@@ -27,9 +27,9 @@ public class IfLengthOver : BTAction, PoolObjectInitializer
 
     public override ActionResult Process()
     {
-        float v = (_startPos - transform.position).magnitude;
+        float distance = (_startPos - transform.position).magnitude;
 
-        if (v >= Length || (useLowerBound && transform.position.y < lowerBound))
+        if (distance >= Length || (useLowerBound && transform.position.y < lowerBound))
         {
             return ActionResult.Success;
         }

@@ -38,8 +38,8 @@ public class LevelLoad : BTAction
         if (LoadOperation.isDone)
         {
             LoadOperation = null;
-            int start = blackboard.GetValue<int>("LevelsLoaded");
-            blackboard.SetValue("LevelsLoaded", ++start);
+            int levelsLoaded = blackboard.GetValue<int>("LevelsLoaded");
+            blackboard.SetValue("LevelsLoaded", ++levelsLoaded);
 
             // The level is stored as previous only once loading is done.
             blackboard.SetValue("PreviousLevel", blackboard.GetValue<string>("Level"));

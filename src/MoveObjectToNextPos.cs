@@ -16,10 +16,10 @@ public class MoveObjectToNextPos : BTAction
 
     public override ActionResult Process()
     {
-        int currentDir = blackboard.GetValue<int>("CurentCar");
+        int currentCar = blackboard.GetValue<int>("CurentCar");
         // Each lane step is 3.49 units towards negative X; for example lane 2 targets startX minus
         // 6.98.
-        float diff = _startPos - (float)(currentDir * 3.49) - Obj.position.x;
+        float diff = _startPos - (float)(currentCar * 3.49) - Obj.position.x;
         // Succeeds only once within 0.1 units of the lane target; until then it keeps moving and
         // fails.
         if (Mathf.Abs(diff) <= 0.1)
